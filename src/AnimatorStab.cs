@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AnimatorStab : MonoBehaviour {
+
+	void OnRope()
+	{
+	}
+	
+	void WebOff()
+	{
+	}
+}

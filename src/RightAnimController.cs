@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty state machine behaviour that can be attached to an animator state.
+/// </summary>
+public class RightAnimController : StateMachineBehaviour {
+
+}
