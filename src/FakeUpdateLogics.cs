@@ -38,6 +38,12 @@ public class FakeUpdateLogics : MonoBehaviour
             
             // Start rotate
             Interface.SetRotateSpeed(0.5f);
+
+            if ( SkipStatuses ) {
+                Start_Test();
+            } else {
+                Start_Normal();
+            }
         }
     }
 

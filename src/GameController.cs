@@ -334,8 +334,8 @@ public class GameController : MonoBehaviour, OutputTextInterface {
     }
 
     /// <summary>
-    /// Saves stats and records, unlocks levels and fills in the result panel. StarVisible is always
-    /// called with true here, so the panel shows as a win.
+    /// Saves stats and records, unlocks levels and fills in the result panel, as a win or a loss
+    /// by Glob.instanse.isWinner.
     /// </summary>
     internal void EndGame() {
         GameLearnController.Instance.ShopBtn_2.SetActive(false);
@@ -514,7 +514,7 @@ public class GameController : MonoBehaviour, OutputTextInterface {
         if (curOpen > PlayerPrefs.GetInt("OpenLvl", 0)) {            
             PlayerPrefs.SetInt("OpenLvl", curOpen);            
         }
-        StarVisible(true, Gener.Instance.LifeImg.Count);        
+        StarVisible(Glob.instanse.isWinner, Gener.Instance.LifeImg.Count);        
         ResultsLvl(otherLvlNumber);
     }
 
@@ -861,7 +861,7 @@ public class GameController : MonoBehaviour, OutputTextInterface {
     /// </summary>
     private IEnumerator TimerGame() {
         yield return new WaitForSeconds(1);
-        if (NGameMenu.Instance.State == NGameMenu.ePlay.Play) {
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Playing) {
             TimerGameCount++;
         }
         StartCoroutine(TimerGame());

@@ -116,7 +116,7 @@ public class GameLearnController : MonoBehaviour {
 	/// set.
 	/// </summary>
 	void Update(){
-		if(NGameMenu.Instance.State != NGameMenu.StateEnum.GameMenu){
+		if(NGameMenu.Instance.State != NGameMenu.NGameMenuState.Playing){
 			if(ShopBtn_2.activeSelf){
 				ShopBtn_2.SetActive(false);
 			}
@@ -172,6 +172,7 @@ public class GameLearnController : MonoBehaviour {
 
 	void ShopBtnTweenEnd(){
 		ShopPanel.SetActive(true);
+		ShopBtnTweenEnd_2();
 
 		ShopBtn_2.SetActive(false);
 
@@ -207,7 +208,7 @@ public class GameLearnController : MonoBehaviour {
 	/// does not restart play.
 	/// </summary>
 	void EndShopBtnTweenEnd(){
-		if(NGameMenu.Instance.State == NGameMenu.StateEnum.GameMenu){
+		if(NGameMenu.Instance.State == NGameMenu.NGameMenuState.Playing){
 			Time.timeScale = 1f;
 		}
 	}

@@ -44,7 +44,7 @@ public class LocationController : MonoBehaviour {
 	}
 
 	void Update () {
-		if (NGameMenu.Instance.State == NGameMenu.Act.eStarted)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Playing)
 		{
 
 			// These distances are measured to the newest and oldest section.

@@ -68,9 +68,12 @@ public class PlayerDetected : MonoBehaviour {
 
 			break;
 		case "Bomb":
-			// Bombs end the run only when no shield is active, and they skip the Live guard.
+			// Bombs end the run only when no shield is active, and they skip the Live guard. Under
+			// the shield a bomb counts toward a bomb level's goal.
 			if (!Gener.Instance.ShieldBool) {
 				Gener.Instance.EndFunc (false);
+			} else {
+				Gener.Instance.BombCountSwitch ();
 			}
 
 			break;

@@ -69,7 +69,6 @@ public class switchCharacter : MonoBehaviour{
 		spiderSkinNum = PlayerPrefs.GetInt ("SpiderSkin", 0)-1;
 		girlSkinNum = PlayerPrefs.GetInt ("GirlSkin", 0)-1;;
 		afroSkinNum = PlayerPrefs.GetInt ("AfroSkin", 0)-1;
-		charNum = PlayerPrefs.GetInt ("Character", 0)-1;
 
 		StarCount.text = PlayerPrefs.GetInt ("MoneyBox", 0).ToString ();
 
