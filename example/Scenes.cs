@@ -131,6 +131,7 @@ public static partial class Scenes
             string id = new[] { "energy_5", "energy_15", "energy_30", "InfinityEnergy", "Paid" }[i];
             items[i] = Btn(ItemNames[i], shop, false, () => PELLATORStoreManager.Instance.Buy(id));
         }
+        Btn("RestoreButton", shop, true, () => PELLATORStoreManager.Instance.Restore());
         return items;
     }
 

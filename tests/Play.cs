@@ -41,10 +41,28 @@ public class Play
         return Do("wait 0.5", "click PlayBotton", "wait 0.5", "click CharacterPlayBotton", "wait 1.5", "click Level" + n, "wait 6");
     }
 
-    /// <summary>Taps every given seconds for the given time.</summary>
-    public Play Fly(float seconds, float every = 1.5f)
+    /// <summary>
+    /// Taps every 1.5 s while the level plays (a minute and a half at most), then lets the end
+    /// camera run: a tap would bring the slowed time back.
+    /// </summary>
+    public Play FlyToEnd()
     {
-        for (float t = 0; t < seconds; t += every) Do("key Space", "wait " + every.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        return this;
+        for (int i = 0; i < 60 && NGameMenu.Instance.State == NGameMenu.NGameMenuState.Playing && !Glob.instanse.OppGotBonuses; i++)
+            Do("key Space", "wait 1.5");
+        return Do("wait 4");
     }
+
+    /// <summary>Puts a thing of the given tag where the flyer is, as a road sector would hold it.</summary>
+    public GameObject Hit(string tag)
+    {
+        GameObject thing = new GameObject(tag);
+        thing.tag = tag;
+        thing.transform.position = Gener.Instance.TargetPlayer.transform.position;
+        thing.AddComponent<BoxCollider>().size = new Vector3(4, 60, 4);
+        if (tag == "Bonus") thing.AddComponent<BonusScripts>();
+        Do("wait 0.1");
+        return thing;
+    }
+
+    public int Score { get { return int.Parse(Text("ScoreUiText").Split(' ')[0]); } }
 }
