@@ -92,7 +92,13 @@ public static class Host
 
     static void Key(string name)
     {
-        Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), name));
+        KeyCode key;
+        if (!Enum.TryParse(name, out key))
+        {
+            Engine.Output("unknown key " + name);
+            return;
+        }
+        Input.Press(key);
         Engine.Step(FRAME);
     }
 

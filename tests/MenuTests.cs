@@ -44,6 +44,11 @@ public class MenuTests
         Assert.False(play.Shown("PlayBotton"));
         play.Do("wait 0.5");
         Assert.True(play.Shown("ShopPanel") && play.Shown("OneLife") && play.Shown("FiveLife"));
+        play.Do("click ThreeLife", "wait 0.1");
+        Assert.True(play.Shown("WarningPanel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("iterationCount"));
+        play.Do("click WarningBackButton", "wait 0.5");
+        Assert.False(play.Shown("WarningPanel"));
         play.Do("click ShopBackButton", "wait 1");
         Assert.False(play.Shown("ShopPanel") || play.Shown("OneLife"));
         Assert.True(play.Shown("PlayBotton") && play.Shown("SettingsBotton"));
@@ -244,15 +249,5 @@ public class MenuTests
         Assert.Contains("Change offer value to True", play.Log.ToString());
         play.Do("click CloseAppButton");
         Assert.True(Host.Quit);
-    }
-
-    [Fact]
-    public void TheMenuShopSaysUnpaidAndTheWarningCloses()
-    {
-        Play play = new Play().Do("wait 0.5", "click ShopButton", "wait 1", "click ThreeLife", "wait 0.1");
-        Assert.True(play.Shown("WarningPanel"));
-        Assert.Equal(0, PlayerPrefs.GetInt("iterationCount"));
-        play.Do("click WarningBackButton", "wait 0.5");
-        Assert.False(play.Shown("WarningPanel"));
     }
 }
