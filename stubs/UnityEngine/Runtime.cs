@@ -40,7 +40,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Space, LeftArrow, RightArrow, UpArrow, DownArrow, Escape, I, J, K }
+    public enum KeyCode { None, Space, LeftArrow, RightArrow, I, J, K }
 
     public static class Input
     {
