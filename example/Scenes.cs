@@ -106,11 +106,11 @@ public static partial class Scenes
         store.WarningPanel = warningPanel;
         store.items = new[]
         {
-            Item("energy_5", ProductType.Consumable, 5),
-            Item("energy_15", ProductType.Consumable, 15),
-            Item("energy_30", ProductType.Consumable, 30),
-            Item("InfinityEnergy", ProductType.NonConsumable, 0),
-            Item("Paid", ProductType.NonConsumable, 0),
+            Item(ItemIds[0], ProductType.Consumable, 5),
+            Item(ItemIds[1], ProductType.Consumable, 15),
+            Item(ItemIds[2], ProductType.Consumable, 30),
+            Item(ItemIds[3], ProductType.NonConsumable, 0),
+            Item(ItemIds[4], ProductType.NonConsumable, 0),
         };
         return store;
     }
@@ -121,6 +121,7 @@ public static partial class Scenes
     }
 
     static readonly string[] ItemNames = { "OneLife", "TwoLife", "ThreeLife", "FourLife", "FiveLife" };
+    static readonly string[] ItemIds = { "energy_5", "energy_15", "energy_30", "InfinityEnergy", "Paid" };
 
     /// <summary>The shop's five purchase items, hidden until the panels open.</summary>
     static GameObject[] ShopItems(Transform shop)
@@ -128,7 +129,7 @@ public static partial class Scenes
         GameObject[] items = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            string id = new[] { "energy_5", "energy_15", "energy_30", "InfinityEnergy", "Paid" }[i];
+            string id = ItemIds[i];
             items[i] = Btn(ItemNames[i], shop, false, () => PELLATORStoreManager.Instance.Buy(id));
         }
         Btn("RestoreButton", shop, true, () => PELLATORStoreManager.Instance.Restore());
