@@ -689,7 +689,7 @@ public class Gener : MonoBehaviour
                     }
 
                 }
-                if (TutorialEnable_1 == 0)
+                if (TutorialEnable_1 == 0 && ControlID == 1)
                 {
                     if (Time.timeScale < 1)
                     {

@@ -33,6 +33,7 @@ public class NGameMenu : MonoBehaviour
     void Start()
     {
         State = NGameMenuState.Playing;
+        Time.timeScale = 1;
     }
 
     /// <summary>

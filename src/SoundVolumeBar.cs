@@ -21,6 +21,11 @@ public class SoundVolumeBar : MonoBehaviour
         UserSettings.SoundChanged += HandleSoundChanged;
     }
 
+    void OnDestroy()
+    {
+        UserSettings.SoundChanged -= HandleSoundChanged;
+    }
+
     void HandleSoundChanged()
     {
         if(UserSettings.SoundEnabled)

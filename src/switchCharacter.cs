@@ -72,13 +72,13 @@ public class switchCharacter : MonoBehaviour{
 
 		StarCount.text = PlayerPrefs.GetInt ("MoneyBox", 0).ToString ();
 
-		setStartModel ();
-
-		// The order matters for the buttons: each call runs checkSkin, so the last call (character
-		// 0) sets the Play, Buy and price state.
+		// Each call runs checkSkin; setStartModel then sets the Play, Buy and price state from
+		// the chosen character's skin.
 		switchSkin (true, 2);
 		switchSkin (true, 1);
 		switchSkin (true, 0);
+
+		setStartModel ();
 
 
 	

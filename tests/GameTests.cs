@@ -112,9 +112,11 @@ public class GameTests
     }
 
     [Fact]
-    public void ATimedLevelCountsDownAndIsWonAtZeroNotByScore()
+    public void ATimedLevelReachedByNextLevelCountsDownAndIsWonAtZeroNotByScore()
     {
-        Play play = new Play("Tutorial_3", 1, "OpenLvl", 4).Do("wait 0.5", "click PlayBotton", "wait 0.5", "click CharacterPlayBotton", "wait 1.5", "click Level5", "wait 1");
+        Play play = new Play("Tutorial_3", 1, "OpenLvl", 4).Level(4);
+        for (int i = 0; i < 25; i++) play.Do("key Space", "wait 0.6");
+        play.Do("wait 4", "click NextLvlBtn", "wait 1");
         Assert.Equal("01:00", play.Text("TimerUiText"));
         play.Do("wait 5");
         Assert.Equal("00:59", play.Text("TimerUiText"));
@@ -280,6 +282,10 @@ public class GameTests
         Play play = new Play().Level(1).Do("wait 1.5");
         Assert.True(play.Shown("LeftSwipe") && Time.timeScale < 1e-6f);
         Assert.False(play.Shown("pauseButton") || play.Shown("ShopBtn_2"));
+        Vector3 frozen = Flyer;
+        play.Do("key Space", "wait 1");
+        Assert.True(play.Shown("LeftSwipe") && Time.timeScale < 1e-6f);
+        Assert.Equal(frozen.z, Flyer.z, 1);
         play.Do("key LeftArrow", "wait 2");
         Assert.True(play.Shown("TutorTap") && !play.Shown("LeftSwipe"));
         play.Do("key Space", "wait 2");

@@ -85,9 +85,12 @@ public class MenuTests
         Assert.Equal(3, PlayerPrefs.GetInt("AfroSkin"));
         Assert.Equal("12000", play.Text("SkinPrice"));
 
-        new Play("Character", 1).Do("wait 0.5", "click PlayBotton", "wait 0.5");
-        Assert.True(Host.Find("MenuGirl") != null && Host.Find("MenuSpider") == null);
+        play = new Play("Character", 1).Do("wait 0.5", "click PlayBotton", "wait 0.5");
+        Assert.True(play.Shown("MenuGirl") && !play.Shown("MenuSpider"));
         Assert.Equal(1, PlayerPrefs.GetInt("Character"));
+        Assert.Equal("2000", play.Text("SkinPrice"));
+        Assert.True(play.Shown("BuyButton") && !play.Shown("CharacterPlayBotton"));
+        Assert.DoesNotContain("skin not found", play.Log.ToString());
     }
 
     [Fact]
@@ -209,9 +212,9 @@ public class MenuTests
     }
 
     [Fact]
-    public void TheVolumeBarAndSoundButtonsStayInStep()
+    public void TheVolumeBarAndSoundButtonsStayInStepAfterTheMenuReloads()
     {
-        Play play = new Play().Do("wait 0.5", "click SettingsBotton", "wait 0.5", "set SoundVolumeBar 0.4");
+        Play play = new Play("Tutorial_3", 1).Do("wait 0.5", "click SettingsBotton", "wait 0.5", "set SoundVolumeBar 0.4");
         Assert.Equal(0.4f, UserSettings.SoundVolume, 3);
         play.Do("click SoundEnabledButton");
         Assert.False(UserSettings.SoundEnabled);
@@ -224,8 +227,12 @@ public class MenuTests
         Assert.True(play.Shown("SoundDisabledButton"));
         play.Do("click BackSetting", "wait 0.5");
         Assert.DoesNotContain("sound: click", play.Log.ToString());
-        play.Do("click SettingsBotton", "wait 0.5", "set SoundVolumeBar 0.5");
+        play.Do("click SettingsBotton", "wait 0.5", "set SoundVolumeBar 0.7");
         Assert.True(UserSettings.SoundEnabled && play.Shown("SoundEnabledButton"));
+
+        play.Do("click BackSetting", "wait 0.5").Level(1).Do("click pauseButton", "click MenuPausaBtn", "wait 1");
+        play.Do("click SettingsBotton", "wait 0.5", "set SoundVolumeBar 0", "set SoundVolumeBar 0.6");
+        Assert.Equal(0.6f, UserSettings.SoundVolume, 3);
     }
 
     [Fact]
