@@ -107,7 +107,7 @@ public static partial class Scenes
         gener.TapBtn = Btn("TapBtn", canvas, false, gener.spaceon);
         gener.LeftBtn = Btn("LeftBtn", canvas, false, gener.LeftP);
         gener.RightBtn = Btn("RightBtn", canvas, false, gener.RightP);
-        gener.NUpBtn = Btn("NUpBtn", canvas, false, gener.spaceon);
+        gener.NUpBtn = Btn("NUpBtn", canvas, false, () => gener.space = true);
         gener.NDownBtn = Btn("NDownBtn", canvas, false, gener.spaceff);
         gener.NLeftBtn = Btn("NLeftBtn", canvas, false, gener.LeftBtnClick);
         gener.NRightBtn = Btn("NRightBtn", canvas, false, gener.RightBtnClick);

@@ -835,12 +835,12 @@ public class GameController : MonoBehaviour, OutputTextInterface {
 
     /// <summary>
     /// Moving on costs energy. "Iteration" (default 10) is spent first, and it is decremented even
-    /// when InfinityEnergy is set. When it is at 0 or below, one "iterationCount" is spent instead.
-    /// With neither available and no InfinityEnergy, the click does nothing.
+    /// when InfinityEnergy or Paid is set. When it is at 0 or below, one "iterationCount" is spent
+    /// instead. With neither available and no InfinityEnergy or Paid, the click does nothing.
     /// </summary>
     public void NextLvlBtnClick() {
         if (LvlNumber < 19) {
-            if ((PlayerPrefsHelper.GetInt("Iteration", 10) > 0) || (PlayerPrefsHelper.GetBool("InfinityEnergy"))) {
+            if ((PlayerPrefsHelper.GetInt("Iteration", 10) > 0) || (PlayerPrefsHelper.GetBool("InfinityEnergy")) || (PlayerPrefsHelper.GetBool("Paid"))) {
                 PlayerPrefsHelper.SetInt("Iteration", PlayerPrefsHelper.GetInt("Iteration", 10) - 1);
                 LeanTween.scale(NextLvlBtn, new Vector3(0.5f, 0.5f, 0.5f), 0.15f).setOnComplete(NextLvlBtnTweenProcess).setIgnoreTimeScale(true);
 

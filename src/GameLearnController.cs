@@ -238,6 +238,7 @@ public class GameLearnController : MonoBehaviour {
 
 			if(ShopPanel != null){
 				ShopPanel.SetActive(true);
+				ShopBtnTweenEnd_2();
 			}
 
 		}
@@ -268,6 +269,7 @@ public class GameLearnController : MonoBehaviour {
 
 			if(ShopPanel != null){
 				ShopPanel.SetActive(true);
+				ShopBtnTweenEnd_2();
 			}
 
 		}
@@ -314,6 +316,7 @@ public class GameLearnController : MonoBehaviour {
 
 			if(ShopPanel != null){
 				ShopPanel.SetActive(true);
+				ShopBtnTweenEnd_2();
 			}
 
 		}

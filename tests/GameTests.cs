@@ -50,7 +50,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TheNextLevelSpendsEnergyAndOpensWithItsOwnGoal()
+    public void TheNextLevelSpendsEnergyOrGoesOnWhenPaidAndOpensWithItsOwnGoal()
     {
         Play play = new Play("Tutorial_3", 1, "1", 3, "iterationCount", 2).Level(1).FlyToEnd();
         PlayerPrefs.SetInt("Iteration", 0);
@@ -59,6 +59,12 @@ public class GameTests
         play.Do("click NextLvlBtn", "wait 0.5");
         Assert.Equal(1, PlayerPrefs.GetInt("iterationCount"));
         Assert.Equal("0 / 1250", play.Text("ScoreUiText"));
+
+        PlayerPrefs.SetInt("iterationCount", 0);
+        PlayerPrefs.SetInt("Paid", 1);
+        play.Do("wait 6").FlyToEnd().Do("click NextLvlBtn", "wait 0.5");
+        Assert.Equal(-1, PlayerPrefs.GetInt("Iteration"));
+        Assert.Equal("0 / 10", play.Text("OtherUiText"));
     }
 
     [Fact]
@@ -228,8 +234,8 @@ public class GameTests
         Assert.Equal(8, PlayerPrefs.GetInt("Iteration"));
 
         PlayerPrefs.SetInt("Iteration", 0);
-        play.Do("wait 6", "click pauseButton", "click RestartPausaBtn", "wait 0.5");
-        Assert.True(play.Shown("ShopPanel"));
+        play.Do("wait 6", "click pauseButton", "click RestartPausaBtn", "wait 1");
+        Assert.True(play.Shown("ShopPanel") && play.Shown("OneLife") && play.Shown("FiveLife"));
         Assert.Equal(0, PlayerPrefs.GetInt("Iteration"));
 
         PlayerPrefs.SetInt("Paid", 1);
@@ -314,6 +320,8 @@ public class GameTests
         play.Do("click NLeftBtn", "click NRightBtn", "wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorial_2"));
         Assert.True(play.Shown("pauseButton"));
+        for (int i = 0; i < 8; i++) play.Do("click NUpBtn", "wait 1.5");
+        Assert.DoesNotContain("sound: downfall", play.Log.ToString());
     }
 
     [Fact]

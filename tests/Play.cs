@@ -43,7 +43,7 @@ public class Play
 
     /// <summary>
     /// Taps every 1.5 s while the level plays (a minute and a half at most), then lets the end
-    /// camera run: a tap would bring the slowed time back.
+    /// camera run.
     /// </summary>
     public Play FlyToEnd()
     {
