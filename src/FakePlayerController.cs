@@ -88,6 +88,7 @@ public class FakePlayerController : MonoBehaviour {
 	
 	void OnDisable(){
 		StaticEvents.onGameBegin -= BeginFly;
+		if (links == null) return;
 		links.AnimEvents.onRopeBegin -= OnRope;
 		links.AnimEvents.onWebOff -= EnableControlos;
 	}

@@ -41,10 +41,11 @@ public class GameLvlEnTimer : MonoBehaviour
 
     public void EndLvlTime()
     {
-        PlayerPrefsHelper.SetInt("RealDay", DateTime.Now.Day);
-        PlayerPrefsHelper.SetInt("RealHour", DateTime.Now.Hour);
-        PlayerPrefsHelper.SetInt("RealMin", DateTime.Now.Minute);
-        PlayerPrefsHelper.SetInt("RealSec", DateTime.Now.Second);
+        DateTime now = DateTime.Now;
+        PlayerPrefsHelper.SetInt("RealDay", now.Day);
+        PlayerPrefsHelper.SetInt("RealHour", now.Hour);
+        PlayerPrefsHelper.SetInt("RealMin", now.Minute);
+        PlayerPrefsHelper.SetInt("RealSec", now.Second);
     }
 
     /// <summary>

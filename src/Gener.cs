@@ -979,8 +979,8 @@ public class Gener : MonoBehaviour
 
 
     /// <summary>
-    /// Each tutorial step freezes time to almost zero and turns off gravity after its delay, then
-    /// shows its hint. The matching input handler brings the time scale back to 1. WaitForSeconds
+    /// Each tutorial step freezes time to almost zero, unless game over has started, and turns off
+    /// gravity after its delay, then shows its hint. The matching input handler brings the time scale back to 1. WaitForSeconds
     /// uses scaled time, so these delays follow the time scale.
     /// </summary>
     IEnumerator tutorialLeftSwipe(float timer)
@@ -1003,7 +1003,8 @@ public class Gener : MonoBehaviour
 
         yield return new WaitForSeconds(timer);
 
-        Time.timeScale = 1e-19f;
+        if (!GameOverStart)
+            Time.timeScale = 1e-19f;
         TargetPlayer.GetComponent<Rigidbody>().useGravity = false;
         RightSwipe.SetActive(true);
 
@@ -1015,7 +1016,8 @@ public class Gener : MonoBehaviour
 
         yield return new WaitForSeconds(timer);
 
-        Time.timeScale = 1e-19f;
+        if (!GameOverStart)
+            Time.timeScale = 1e-19f;
         TargetPlayer.GetComponent<Rigidbody>().useGravity = false;
         TutorTap.SetActive(true);
     }
@@ -1059,14 +1061,14 @@ public class Gener : MonoBehaviour
     }
 
     /// <summary>
-    /// Time is frozen here even when game over has started; only the hints are skipped in that
-    /// case.
+    /// Once game over has started, time is not frozen and the hints are skipped.
     /// </summary>
     IEnumerator TutorialRightBtn(float timer)
     {
         yield return new WaitForSeconds(timer);
         HeadTutorial.SetActive(false);
-        Time.timeScale = 1e-19f;
+        if (!GameOverStart)
+            Time.timeScale = 1e-19f;
         TargetPlayer.GetComponent<Rigidbody>().useGravity = false;
         if (!GameOverStart)
             if (ControlID == 1)
@@ -1231,7 +1233,7 @@ public class Gener : MonoBehaviour
     /// <summary>
     /// After a second of a red flash, respawns with a shot and about 2 s of blinking while
     /// ShieldBool is on. If no real shield object is active afterward, the shield flag is cleared.
-    /// ShieldTimer is not set here, so the shield check in Update can clear it sooner.
+    /// ShieldTimer is raised to at least the blink's 2 s, so the shield check in Update keeps it.
     /// </summary>
     IEnumerator ShowAndHideMeshPlayer()
     {
@@ -1240,6 +1242,7 @@ public class Gener : MonoBehaviour
         spider.SetActive(true);
         spaceon();
         ShieldBool = true;
+        ShieldTimer = Mathf.Max(ShieldTimer, 2f);
         for (int i = 0; i < 4; i++)
         {
             MeshPlayer[0].SetActive(false);

@@ -59,7 +59,7 @@ public class Generation : MonoBehaviour {
 		transform.Translate(new Vector3(0, 0, 0.8f * time * boost));
 		// Measures to the newest piece; a new one is spawned once it is within far*10 (50) units.
 		ForwardDistance = Vector3.Distance (transform.position, way [way.Count-1].clone.transform.position);
-		BackDistance = Vector3.Distance (transform.position, way [0].clone.transform.position);
+		BackDistance = transform.position.z - way [0].clone.transform.position.z;
 		// At most one piece is added per frame, even if the gap is larger than one piece.
 		if(ForwardDistance <= far*10){
 			var index = UnityEngine.Random.Range(0, sector.Count);
@@ -73,8 +73,8 @@ public class Generation : MonoBehaviour {
 			gens++;
 			boost = boost + 0.04f;
 		}
-		// At most one old piece is destroyed per frame; way must never become empty or way[0] and
-		// way[Count-1] throw.
+		// At most one old piece is destroyed per frame, once it lies 16 units or more behind; way
+		// must never become empty or way[0] and way[Count-1] throw.
 		if(BackDistance >= 16){
 			// Destroying the GameObject alone would leave a dead reference in way, so the entry is
 			// removed too.

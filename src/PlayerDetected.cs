@@ -102,6 +102,7 @@ public class PlayerDetected : MonoBehaviour {
 		case "DoubleScore":
 			SoundPlayer.Instance.Play ("bonuse", 1f);
 			isDoubleBonuse = true;
+			CancelInvoke ("disableDoubleScore");
 			// The duration is read from PlayerPrefs again here instead of the cached
 			// doubleScoreTimer.
 			Invoke ("disableDoubleScore", PlayerPrefs.GetInt ("DoubleScoreTimer", 5));

@@ -86,10 +86,11 @@ public class StoreTimerController : MonoBehaviour
 
     void Stamp()
     {
+        DateTime now = DateTime.Now;
         PlayerPrefsHelper.SetFloat("AllOst", left);
-        PlayerPrefsHelper.SetInt("RealDay", DateTime.Now.Day);
-        PlayerPrefsHelper.SetInt("RealHour", DateTime.Now.Hour);
-        PlayerPrefsHelper.SetInt("RealMin", DateTime.Now.Minute);
-        PlayerPrefsHelper.SetInt("RealSec", DateTime.Now.Second);
+        PlayerPrefsHelper.SetInt("RealDay", now.Day);
+        PlayerPrefsHelper.SetInt("RealHour", now.Hour);
+        PlayerPrefsHelper.SetInt("RealMin", now.Minute);
+        PlayerPrefsHelper.SetInt("RealSec", now.Second);
     }
 }

@@ -24,7 +24,7 @@ public class botBonusText : MonoBehaviour {
 		EnemyNameText.text = Glob.instanse.enemyName;
 	}
 	
-	void OnDisable () {
+	void OnDestroy () {
 		StaticEvents.onBotGotBonus -= WriteBonus;
 	}
 	

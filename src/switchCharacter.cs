@@ -572,7 +572,7 @@ public class switchCharacter : MonoBehaviour{
 
 	/// <summary>
 	/// Pairs UpgradeButtons[i] with BonuseSliders[i], so there must be at least as many sliders as
-	/// buttons. With points left, only buttons whose slider isn't full are changed.
+	/// buttons. With points left, only buttons whose slider isn't full get the green plus.
 	/// </summary>
 	void CheckBonuse(){
 
@@ -581,6 +581,8 @@ public class switchCharacter : MonoBehaviour{
 			for (int i = 0; i < UpgradeButtons.Length; i++) {
 				if (BonuseSliders [i].value < 1f) {
 					UpgradeButtons [i].sprite = GreenPlus;
+				} else {
+					UpgradeButtons [i].sprite = StandartPlus;
 				}
 			}
 		} else {

@@ -143,7 +143,10 @@ public class GameTests
         Assert.False(play.Shown("Life3"));
         Assert.Equal(0f, Flyer.x);
         Assert.InRange(Flyer.y, 48f, 50f);
-        play.Do("wait 3.5");
+        play.Do("wait 1.5");
+        play.Hit("Bomb");
+        Assert.Equal(2, Gener.Instance.LifeImg.Count);
+        play.Do("wait 1.9");
         play.Hit("Health");
         Assert.Equal(3, Gener.Instance.LifeImg.Count);
         Assert.True(play.Shown("Life3"));
@@ -300,6 +303,10 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorial_3"));
         Assert.True(play.Shown("pauseButton") && play.Shown("ShopBtn_2"));
         Assert.Equal(1f, Time.timeScale);
+
+        play = new Play().Level(1).Do("wait 1.5", "key LeftArrow", "wait 2", "key Space");
+        LoseEveryLife(play);
+        Assert.Equal(NGameMenu.NGameMenuState.Loss, NGameMenu.Instance.State);
     }
 
     [Fact]
@@ -315,6 +322,10 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorial_1"));
         Assert.True(play.Shown("pauseButton"));
 
+        play = new Play("Controls", 1).Level(1).Do("wait 1.5", "click LeftBtn", "wait 0.3", "click TapBtn");
+        LoseEveryLife(play);
+        Assert.Equal(NGameMenu.NGameMenuState.Loss, NGameMenu.Instance.State);
+
         play = new Play("Controls", 2).Level(1);
         Assert.True(play.Shown("NLeftBtn") && !play.Shown("pauseButton"));
         play.Do("click NLeftBtn", "click NRightBtn", "wait 0.1");
@@ -322,6 +333,13 @@ public class GameTests
         Assert.True(play.Shown("pauseButton"));
         for (int i = 0; i < 8; i++) play.Do("click NUpBtn", "wait 1.5");
         Assert.DoesNotContain("sound: downfall", play.Log.ToString());
+    }
+
+    /// <summary>Four crashes within a second, then the two seconds before the lost screen.</summary>
+    static void LoseEveryLife(Play play)
+    {
+        for (int i = 0; i < 4; i++) { play.Hit("Cube"); play.Do("wait 0.15"); }
+        play.Do("wait 2.5");
     }
 
     [Fact]

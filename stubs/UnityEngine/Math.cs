@@ -151,6 +151,7 @@ namespace UnityEngine
         public static int Abs(int i) { return Math.Abs(i); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
+        public static float Max(float a, float b) { return a > b ? a : b; }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 

@@ -159,6 +159,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, time); }
 
+        public void CancelInvoke(string methodName) { Engine.Unschedule(this, methodName); }
+
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 
         public Coroutine StartCoroutine(string methodName)
