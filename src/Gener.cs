@@ -979,9 +979,10 @@ public class Gener : MonoBehaviour
 
 
     /// <summary>
-    /// Each tutorial step freezes time to almost zero, unless game over has started, and turns off
-    /// gravity after its delay, then shows its hint. The matching input handler brings the time scale back to 1. WaitForSeconds
+    /// Each tutorial step freezes time to almost zero and turns off gravity after its delay, then
+    /// shows its hint. The matching input handler brings the time scale back to 1. WaitForSeconds
     /// uses scaled time, so these delays follow the time scale.
+    /// Once game over has started, the right-swipe and tap steps leave time running.
     /// </summary>
     IEnumerator tutorialLeftSwipe(float timer)
     {
