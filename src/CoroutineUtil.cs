@@ -13,6 +13,5 @@ public static class CoroutineUtil
         {
             yield return null;
         }
-        yield break;
     }
 }

@@ -18,8 +18,8 @@ public class GameLvlEnTimer : MonoBehaviour
 
     private void Awake()
     {
-        this.Consider = true;
-        this.ExtraTimer = 10;
+        Consider = true;
+        ExtraTimer = 10;
         if (Instance == null)
         {
             Instance = this;
@@ -27,16 +27,16 @@ public class GameLvlEnTimer : MonoBehaviour
         else
         {
             // Removes only this component, leaving its GameObject alive.
-            UnityEngine.Object.Destroy(this);
+            Destroy(this);
         }
     }
 
     private void Start()
     {
-        this.LvlNumber = PlayerPrefs.GetInt("Lvl");
-        this.AllOst = PlayerPrefsHelper.GetFloat("AllOst", 0f);
-        base.StartCoroutine(this.DelTim(this.AllOst));
-        base.StartCoroutine(this.SaveTim());
+        LvlNumber = PlayerPrefs.GetInt("Lvl");
+        AllOst = PlayerPrefsHelper.GetFloat("AllOst", 0f);
+        StartCoroutine(DelTim(AllOst));
+        StartCoroutine(SaveTim());
     }
 
     public void EndLvlTime()
@@ -56,10 +56,10 @@ public class GameLvlEnTimer : MonoBehaviour
     {
         // Decrementing before the wait means the value 3 gives three one-second waits in total.
         tim -= 1f;
-        yield return this.StartCoroutine(CoroutineUtil.WaitForRealSeconds(1f));
+        yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(1f));
         if (tim > 0f)
         {
-            base.StartCoroutine(this.DelTim(tim));
+            StartCoroutine(DelTim(tim));
             yield break;
         }
         // Reached once the count is spent; the top-up is logged only below 10 iterations and
@@ -68,7 +68,6 @@ public class GameLvlEnTimer : MonoBehaviour
         {
             CDebug.Log("add energy in game", null);
         }
-        yield break;
     }
 
     private IEnumerator SaveTim()
@@ -79,8 +78,7 @@ public class GameLvlEnTimer : MonoBehaviour
         {
             Instance.EndLvlTime();
         }
-        yield return base.StartCoroutine(CoroutineUtil.WaitForRealSeconds(10f));
-        base.StartCoroutine(this.SaveTim());
-        yield break;
+        yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(10f));
+        StartCoroutine(SaveTim());
     }
 }
