@@ -60,7 +60,7 @@ public class GameController : MonoBehaviour, OutputTextInterface {
                 LeanTween.scale(ScoreUiText.gameObject, new Vector3(1f, 1f, 1f), 0.1f).setDelay(0.2f);
             } else {
                 // Outside Score levels the score text shows only the raw total, with no target.
-                OutputText(ScoreCount.ToString() + string.Empty, ScoreUiText);
+                OutputText(ScoreCount.ToString(), ScoreUiText);
             }
         }
     }
@@ -297,7 +297,7 @@ public class GameController : MonoBehaviour, OutputTextInterface {
             // hides itself when done. A new pickup snaps it back to the start.
             AddProgressTask.gameObject.SetActive(true);
             AddProgressTask.sprite = ScoreSpr[1];
-            AddProgressTask.gameObject.transform.transform.localPosition = new Vector3(138f, -40f, 0f);
+            AddProgressTask.gameObject.transform.localPosition = new Vector3(138f, -40f, 0f);
             LeanTween.moveLocal(AddProgressTask.gameObject, new Vector3(138f, 5f, 0f), 0.5f).setOnComplete(CloseAdd).setIgnoreTimeScale(true);
         } else if (RealType == TypeGame.Web && typeID == 1) {
             WebCount = 1;
@@ -310,7 +310,7 @@ public class GameController : MonoBehaviour, OutputTextInterface {
 
             AddProgressTask.gameObject.SetActive(true);
             AddProgressTask.sprite = ScoreSpr[2];
-            AddProgressTask.gameObject.transform.transform.localPosition = new Vector3(138f, -40f, 0f);
+            AddProgressTask.gameObject.transform.localPosition = new Vector3(138f, -40f, 0f);
             LeanTween.moveLocal(AddProgressTask.gameObject, new Vector3(138f, 5f, 0f), 0.5f).setOnComplete(CloseAdd).setIgnoreTimeScale(true);
         }        
     }

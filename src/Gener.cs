@@ -136,7 +136,7 @@ public class Gener : MonoBehaviour
         BackTimInt = 3;
         // The countdown starts two seconds after load.
         Invoke("TestClick", 2);
-        UnityEngine.Debug.Log(TutorialEnable_1 + " " + TutorialEnable_2 + " " + tutorialEnable_3 + " ");
+        Debug.Log(TutorialEnable_1 + " " + TutorialEnable_2 + " " + tutorialEnable_3 + " ");
     }
 
     #region Туториалы

@@ -106,21 +106,21 @@ public class LeaderBoardController : MonoBehaviour
 		{
 			// Example: 30 minutes away with YourRes 100 gives a range of 565 to 2775 for each
 			// opponent.
-			MinRange = (int)Mathf.RoundToInt((float)minutesGone * 18 + (float)YourRes * 0.25f); 
-			MaxRange = (int)Mathf.RoundToInt((float)minutesGone * 90 + (float)YourRes * 0.75f);
+			MinRange = Mathf.RoundToInt((float)minutesGone * 18 + YourRes * 0.25f); 
+			MaxRange = Mathf.RoundToInt((float)minutesGone * 90 + YourRes * 0.75f);
 		}
 
 		// The ranges must be chosen before SavedTimeL is overwritten below.
 		if (minutesGone >= 60 && hoursGone < 24)
 		{
-			MinRange = (int)Mathf.RoundToInt((float)hoursGone * 600 + (float)YourRes*0.3f);
-			MaxRange = (int)Mathf.RoundToInt((float)hoursGone * 2000 + (float)YourRes*0.8f);
+			MinRange = Mathf.RoundToInt((float)hoursGone * 600 + YourRes*0.3f);
+			MaxRange = Mathf.RoundToInt((float)hoursGone * 2000 + YourRes*0.8f);
 		}
 
 		if (hoursGone >= 24 && daysGone < 14)
 		{
-			MinRange = (int)Mathf.RoundToInt((float)daysGone * 3000);
-			MaxRange = (int)Mathf.RoundToInt((float)daysGone * 8000);
+			MinRange = Mathf.RoundToInt((float)daysGone * 3000);
+			MaxRange = Mathf.RoundToInt((float)daysGone * 8000);
 		}
 
 		if (daysGone >= 14)
@@ -133,7 +133,7 @@ public class LeaderBoardController : MonoBehaviour
 
 
         //saving previous session time
-        PlayerPrefsHelper.SetString("SavedTimeL", System.DateTime.Now.ToString());
+        PlayerPrefsHelper.SetString("SavedTimeL", DateTime.Now.ToString());
 
 
 
@@ -153,8 +153,8 @@ public class LeaderBoardController : MonoBehaviour
 			}
 			PlayerMan tpl = new PlayerMan();
 
-			tpl.score = PlayerPrefsHelper.GetInt(prefKey, 0); ;
-			tpl.namee = Names[i].ToString();
+			tpl.score = PlayerPrefsHelper.GetInt(prefKey, 0);
+			tpl.namee = Names[i];
 			PlayersWithScore.Add(tpl);
         }
 

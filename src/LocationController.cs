@@ -34,8 +34,8 @@ public class LocationController : MonoBehaviour {
 		for (int i = 0; i < far; i++) {
 			// Random.Range with int bounds excludes the maximum, so the index stays inside the
 			// list, and an empty sector list makes sector[b] throw.
-			int b = UnityEngine.Random.Range (0,sector.Count);
-			GameObject Clone = (GameObject)Instantiate (sector[b].model, new Vector3 (0, 0, gens * 320), sector[b].model.transform.rotation);
+			int b = Random.Range (0,sector.Count);
+			GameObject Clone = Instantiate (sector[b].model, new Vector3 (0, 0, gens * 320), sector[b].model.transform.rotation);
 			Way way1 = new Way ();
 			way1.clone = Clone;
 			way.Add (way1);
@@ -55,8 +55,8 @@ public class LocationController : MonoBehaviour {
 			// With far 3, a new section is added once the newest one is 300 units or less away,
 			// and only one is added per frame.
 			if(ForwardDistance <= far * 100 ) {
-				int b = UnityEngine.Random.Range (0,sector.Count);
-				GameObject Clone = (GameObject)Instantiate (sector[b].model, new Vector3 (0, 0, gens * 320), sector[b].model.transform.rotation);
+				int b = Random.Range (0,sector.Count);
+				GameObject Clone = Instantiate (sector[b].model, new Vector3 (0, 0, gens * 320), sector[b].model.transform.rotation);
 				Way way1 = new Way ();
 				way1.clone = Clone;
 				way.Add (way1);

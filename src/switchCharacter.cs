@@ -67,7 +67,7 @@ public class switchCharacter : MonoBehaviour{
 		// step it forward by one. That step also applies the material, e.g. a saved 2 becomes 1
 		// and then 2 again, and a saved 0 becomes -1 and then 0.
 		spiderSkinNum = PlayerPrefs.GetInt ("SpiderSkin", 0)-1;
-		girlSkinNum = PlayerPrefs.GetInt ("GirlSkin", 0)-1;;
+		girlSkinNum = PlayerPrefs.GetInt ("GirlSkin", 0)-1;
 		afroSkinNum = PlayerPrefs.GetInt ("AfroSkin", 0)-1;
 
 		StarCount.text = PlayerPrefs.GetInt ("MoneyBox", 0).ToString ();
