@@ -109,11 +109,11 @@ public class FakeUpdateLogics : MonoBehaviour
         StartCoroutine("End");
     }
 
-    void HandleChangeStatus (string arg1, float arg2)
+    void HandleChangeStatus (string status, float rotateSpeed)
     {
-        Debug.Log("Change status to " + arg1);
-        Interface.Status = arg1;
-        Interface.SetRotateSpeed(arg2);
+        Debug.Log("Change status to " + status);
+        Interface.Status = status;
+        Interface.SetRotateSpeed(rotateSpeed);
     }
 
 	void Update () {

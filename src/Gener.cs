@@ -1130,11 +1130,11 @@ public class Gener : MonoBehaviour
 
             else
             {
-                GameObject gameObject = LifeImg[LifeImg.Count - 1];
+                GameObject lifeIcon = LifeImg[LifeImg.Count - 1];
                 // Remove takes out the first matching entry, which is the last item unless the
                 // same object appears in the list twice.
                 LifeImg.Remove(LifeImg[LifeImg.Count - 1]);
-                gameObject.SetActive(false);
+                lifeIcon.SetActive(false);
 
                 YPOS = 50;
                 spider.SetActive(false);

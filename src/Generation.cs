@@ -43,10 +43,10 @@ public class Generation : MonoBehaviour {
 		// Update; gens ends at 5 and keeps the next free slot.
 		for (int i = 0; i < far; i++) {
 			var index = UnityEngine.Random.Range(0, sector.Count);
-			var way = Instantiate(sector[index].model, new Vector3(0, 0, gens*50), sector[index].model.transform.rotation);
-			Way b = new Way();
-			b.clone = way;
-			this.way.Add(b);
+			var clone = Instantiate(sector[index].model, new Vector3(0, 0, gens*50), sector[index].model.transform.rotation);
+			Way piece = new Way();
+			piece.clone = clone;
+			way.Add(piece);
 			gens++;
 		}
 	}
@@ -64,11 +64,11 @@ public class Generation : MonoBehaviour {
 		if(ForwardDistance <= far*10){
 			var index = UnityEngine.Random.Range(0, sector.Count);
 
-			var way = Instantiate(sector[index].model, new Vector3(0, 0, gens*50), sector[index].model.transform.rotation);
+			var clone = Instantiate(sector[index].model, new Vector3(0, 0, gens*50), sector[index].model.transform.rotation);
 
-			Way b = new Way();
-			b.clone = way;
-			this.way.Add(b);
+			Way piece = new Way();
+			piece.clone = clone;
+			way.Add(piece);
 			lastway = gens - far;
 			gens++;
 			boost = boost + 0.04f;

@@ -26,29 +26,29 @@ public class LeaderBoardController : MonoBehaviour
 	{
 		public Text NameLabel;
 		public Text ScoreLabel;
-		public void SetMan(PlayerMan Mn, int place, int myI, Transform black, Color colG, Font fontt, FontStyle fntStyle)
+		public void SetMan(PlayerMan man, int place, int myIndex, Transform blackout, Color highlightColor, Font font, FontStyle fntStyle)
 		{
-			if (place == myI)
+			if (place == myIndex)
 			{
-				NameLabel.color = colG;
-				ScoreLabel.color = colG;
+				NameLabel.color = highlightColor;
+				ScoreLabel.color = highlightColor;
                 // Moves the highlight bar to the player's row.
-                black.position = new Vector3(black.position.x, NameLabel.transform.position.y, black.position.z);
+                blackout.position = new Vector3(blackout.position.x, NameLabel.transform.position.y, blackout.position.z);
             }       
             NameLabel.fontSize = 40;
-            NameLabel.font = fontt;
+            NameLabel.font = font;
             NameLabel.fontStyle = fntStyle;
-            ScoreLabel.font = fontt;
+            ScoreLabel.font = font;
             ScoreLabel.fontStyle = fntStyle;
             string SpaceString = "  ";
             // Places from 9 up show a two-digit number, so the leading two-space pad is dropped to
             // keep the names aligned.
             if (place > 8)
                 SpaceString = "";
-            NameLabel.text = SpaceString + (place+1).ToString() + ".   " + Mn.namee;
+            NameLabel.text = SpaceString + (place+1).ToString() + ".   " + man.namee;
 			ScoreLabel.resizeTextMaxSize = 40;
             ScoreLabel.resizeTextForBestFit = true;
-            ScoreLabel.text = Mn.score.ToString();
+            ScoreLabel.text = man.score.ToString();
 		}
 	}
 
@@ -151,11 +151,11 @@ public class LeaderBoardController : MonoBehaviour
             {  
 				PlayerPrefsHelper.SetInt(prefKey, PlayerPrefsHelper.GetInt(prefKey, 0) + UnityEngine.Random.Range(MinRange, MaxRange)); 
 			}
-			PlayerMan tpl = new PlayerMan();
+			PlayerMan player = new PlayerMan();
 
-			tpl.score = PlayerPrefsHelper.GetInt(prefKey, 0);
-			tpl.namee = Names[i];
-			PlayersWithScore.Add(tpl);
+			player.score = PlayerPrefsHelper.GetInt(prefKey, 0);
+			player.namee = Names[i];
+			PlayersWithScore.Add(player);
         }
 
         PlayerPrefsHelper.SetBool("LeaderBoardOpened",true);
