@@ -32,9 +32,9 @@ public class PlayerDetected : MonoBehaviour {
 		Live = true;
 
 		// Bonus durations come from saved values and default to 5 seconds.
-		shieldTimer = PlayerPrefs.GetInt ("ShieldTimer", 5);
-		magnetTimer = PlayerPrefs.GetInt ("MagnetTimer", 5);
-		doubleScoreTimer = PlayerPrefs.GetInt ("DoubleScoreTimer", 5);
+		shieldTimer = PlayerPrefs.GetInt ("ShieldTimer", switchCharacter.DEFAULT_BONUSE_TIME);
+		magnetTimer = PlayerPrefs.GetInt ("MagnetTimer", switchCharacter.DEFAULT_BONUSE_TIME);
+		doubleScoreTimer = PlayerPrefs.GetInt ("DoubleScoreTimer", switchCharacter.DEFAULT_BONUSE_TIME);
 	}
 
 
@@ -105,7 +105,7 @@ public class PlayerDetected : MonoBehaviour {
 			CancelInvoke ("disableDoubleScore");
 			// The duration is read from PlayerPrefs again here instead of the cached
 			// doubleScoreTimer.
-			Invoke ("disableDoubleScore", PlayerPrefs.GetInt ("DoubleScoreTimer", 5));
+			Invoke ("disableDoubleScore", PlayerPrefs.GetInt ("DoubleScoreTimer", switchCharacter.DEFAULT_BONUSE_TIME));
 			BonuseImage.sprite = BonuseSprites [2];
 			// Double score and magnet set the shared ShieldTimer too, to drive the bonus timer
 			// tween.

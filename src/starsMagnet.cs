@@ -45,7 +45,7 @@ public class starsMagnet : MonoBehaviour
     {
         this.gameObject.GetComponent<SphereCollider>().enabled = true;
         // The collider stays on for the saved whole-second count, five when nothing is stored.
-        yield return new WaitForSeconds(PlayerPrefs.GetInt("MagnetTimer", 5));
+        yield return new WaitForSeconds(PlayerPrefs.GetInt("MagnetTimer", switchCharacter.DEFAULT_BONUSE_TIME));
         this.gameObject.GetComponent<SphereCollider>().enabled = false;
     }
 }
